@@ -9,14 +9,14 @@ public class ActionMove : Action
 
     public TypeData.MoveSelfType moveSelfType;
 
-    public ActionMove(TypeData.DirectType directType, float distance,
-    TypeData.MoveType moveType = TypeData.MoveType.front, TypeData.MoveSelfType moveSelfType = TypeData.MoveSelfType.normal)
+    public ActionMove(TypeData.DirectType directType, float value,
+    TypeData.MoveType moveType = TypeData.MoveType.front, TypeData.MoveSelfType selfType = TypeData.MoveSelfType.normal)
     {
         actionType = TypeData.ActionType.move;
         this.directType = directType;
-        this.distance = distance;
+        this.distance = value;
         this.moveType = moveType;
-        this.moveSelfType = moveSelfType;
+        this.moveSelfType = selfType;
     }
 
     public override ActionData Do(RoloObject who, RoloObject otherwho, Action action)

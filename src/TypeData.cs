@@ -21,7 +21,11 @@ public class TypeData
         /// <summary>
         /// Default type set by the ActionData base constructor.
         /// </summary>
-        stop
+        stop,
+        /// <summary>
+        /// Data whose value is no attack or defence; DoIE leaves it out of the step's damage.
+        /// </summary>
+        noData
     }
 
     public enum DefType
