@@ -36,7 +36,7 @@ public class ActionDataMove : ActionData
 {
     public ActionDataMove(float move) : base(move)
     {
-        actionType = TypeData.ActionType.move;
+        actionType = TypeData.ActionType.noData;
         this.value = move;
     }
 }
