@@ -55,6 +55,8 @@ public class GameController : MonoBehaviour
         player.anim.SetInteger("do", 0);
         enemy.anim.SetInteger("do", 0);
 
+        winObj.SetActive(false);
+        failObj.SetActive(false);
         Licensing();
     }
 
