@@ -1,6 +1,6 @@
 // Not in Unity: the engine runs its frames itself. This is the host's entry to the stand-ins in
-// UnityEngine.cs and DOTween.cs: a frame step that runs pending Starts, then coroutines, then
-// tweens, by the given time times Time.timeScale.
+// UnityEngine.cs and DOTween.cs: a frame step that runs pending Starts, then tweens, then
+// coroutines (as the engine resumes them after Update), by the given time times Time.timeScale.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -49,6 +49,7 @@ namespace UnityEngine
                 b.Call("Start");
             }
             float scaled = deltaTime * Time.timeScale;
+            DG.Tweening.DOTween.Step(scaled);
             foreach (Routine routine in routines.ToArray())
             {
                 routine.wait -= scaled;
@@ -57,7 +58,6 @@ namespace UnityEngine
                     routines.Remove(routine);
                 }
             }
-            DG.Tweening.DOTween.Step(scaled);
         }
     }
 }
