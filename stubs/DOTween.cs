@@ -21,7 +21,7 @@ namespace DG.Tweening
         readonly float end;
         readonly float duration;
         float start;
-        float elapsed = -1;
+        float elapsed = -1; // below 0 until the first step, which takes the start value
         Ease ease = Ease.OutQuad;
         internal object id;
 
