@@ -66,8 +66,8 @@ public class ActionMove : Action
 
         }
         // Killing the previous move tween by id stops two tweens driving X at once.
-        DOTween.Kill(who.Base64 + "Move");
-        objectTran.DOMoveX(GameController.MoveTO(who, endDistance, TypeData.ActionType.move), GameController.main.time).SetId(who.Base64 + "Move").SetEase(Ease.Linear);
+        DOTween.Kill(who.tweenId + "Move");
+        objectTran.DOMoveX(GameController.MoveTO(who, endDistance, TypeData.ActionType.move), GameController.main.time).SetId(who.tweenId + "Move").SetEase(Ease.Linear);
         // Returns the signed distance, not the X position computed by MoveTO.
         return new ActionDataMove(endDistance);
     }

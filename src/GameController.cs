@@ -298,8 +298,8 @@ public class GameController : MonoBehaviour
                 // follows the facing given by localScale.x.
                 if (da.move > 0)
                 {
-                    DOTween.Kill(player.Base64 + "Move");
-                    player.transform.DOMoveX(MoveTO(player, player.tran.localScale.x > 0 ? da.move : -da.move, TypeData.ActionType.move), (time - 0.2f)).SetId(player.Base64 + "Move");
+                    DOTween.Kill(player.tweenId + "Move");
+                    player.transform.DOMoveX(MoveTO(player, player.tran.localScale.x > 0 ? da.move : -da.move, TypeData.ActionType.move), (time - 0.2f)).SetId(player.tweenId + "Move");
                 }
             }
 
@@ -315,8 +315,8 @@ public class GameController : MonoBehaviour
 
                 if (da.move > 0)
                 {
-                    DOTween.Kill(enemy.Base64 + "Move");
-                    enemy.transform.DOMoveX(MoveTO(enemy, enemy.tran.localScale.x > 0 ? da.move : -da.move, TypeData.ActionType.move), (time - 0.2f)).SetId(enemy.Base64 + "Move");
+                    DOTween.Kill(enemy.tweenId + "Move");
+                    enemy.transform.DOMoveX(MoveTO(enemy, enemy.tran.localScale.x > 0 ? da.move : -da.move, TypeData.ActionType.move), (time - 0.2f)).SetId(enemy.tweenId + "Move");
                 }
             }
 
@@ -422,10 +422,10 @@ public class GameController : MonoBehaviour
         // line only while the parent sits at the origin.
         if (Mathf.Abs(player.transform.localPosition.x - enemy.transform.localPosition.x) < 1.25f)
         {
-            DOTween.Kill(player.Base64 + "Move");
-            DOTween.Kill(enemy.Base64 + "Move");
-            player.transform.DOMoveX(MoveTO(player, player.tran.localScale.x > 0 ? -1 : 1, TypeData.ActionType.move), (time - 0.17f)).SetId(player.Base64 + "Move");
-            enemy.transform.DOMoveX(MoveTO(enemy, enemy.tran.localScale.x > 0 ? -1 : 1, TypeData.ActionType.move), (time - 0.17f)).SetId(enemy.Base64 + "Move");
+            DOTween.Kill(player.tweenId + "Move");
+            DOTween.Kill(enemy.tweenId + "Move");
+            player.transform.DOMoveX(MoveTO(player, player.tran.localScale.x > 0 ? -1 : 1, TypeData.ActionType.move), (time - 0.17f)).SetId(player.tweenId + "Move");
+            enemy.transform.DOMoveX(MoveTO(enemy, enemy.tran.localScale.x > 0 ? -1 : 1, TypeData.ActionType.move), (time - 0.17f)).SetId(enemy.tweenId + "Move");
 
         }
 
@@ -459,10 +459,10 @@ public class GameController : MonoBehaviour
             w.anim.SetInteger("do", -3);
 
         }
-        DOTween.Kill(w.Base64 + "Move");
+        DOTween.Kill(w.tweenId + "Move");
         // Knockback distance equals the damage taken, pushing along the attacker's facing. If the
         // knockback would go past the boundary, MoveTO deals extra damage.
-        w.transform.DOMoveX(MoveTO(w, z.tran.localScale.x > 0 ? f : -f, TypeData.ActionType.atk), (time - 0.17f)).SetId(w.Base64 + "Move");
+        w.transform.DOMoveX(MoveTO(w, z.tran.localScale.x > 0 ? f : -f, TypeData.ActionType.atk), (time - 0.17f)).SetId(w.tweenId + "Move");
         w.HP -= f;
         w.hpChange -= f;
         // Damage taken also raises stamina by the same amount. Reaching MPMAX knocks the fighter
@@ -595,12 +595,12 @@ public class RoloObject : MonoBehaviour
     public Animator anim;
     public Card useCard;
     [HideInInspector]
-    public string Base64;
+    public string tweenId;
     private void Start()
     {
         // The object's name becomes the tween ID prefix, so the two fighters must have different
         // names. If they shared one, killing one fighter's move tween would kill the other's too.
-        Base64 = gameObject.name;
+        tweenId = gameObject.name;
     }
 }
 public class CardData

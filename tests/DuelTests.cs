@@ -20,8 +20,8 @@ public class DuelTests
 
         Assert.Equal(0.7f, Time.timeScale);
         Assert.NotEqual("", Hand(game)[0]);
-        Assert.Equal("player", game.player.Base64);
-        Assert.Equal("enemy", game.enemy.Base64);
+        Assert.Equal("player", game.player.tweenId);
+        Assert.Equal("enemy", game.enemy.tweenId);
     }
 
     [Fact]
