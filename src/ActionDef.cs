@@ -7,14 +7,14 @@ public class ActionDef : Action
     public float range;
     public float punish;
     public TypeData.DefType defType;
-    public ActionDef(TypeData.DirectType directType, float value, float time, float move, float end, TypeData.DefType defType)
+    public ActionDef(TypeData.DirectType directType, float def, float damage, float range, float punish, TypeData.DefType defType)
     {
         actionType = TypeData.ActionType.def;
         this.directType = directType;
-        this.def = value;
-        this.damage = time;
-        this.range = move;
-        this.punish = end;
+        this.def = def;
+        this.damage = damage;
+        this.range = range;
+        this.punish = punish;
         this.defType = defType;
     }
 
