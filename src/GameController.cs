@@ -436,38 +436,35 @@ public class GameController : MonoBehaviour
     /// </summary>
     void ATK(float damageEnemy, float damageMine)
     {
-        // w is the fighter who takes the hit and z is the one who deals it. This relies on the
-        // caller having already ensured the two values differ. With ATK(x, 0) from a counter, w is
-        // the player.
-        var w = damageEnemy - damageMine > 0 ? player : enemy;
-        var z = damageMine - damageEnemy > 0 ? player : enemy;
+        // This relies on the caller having already ensured the two values differ. With ATK(x, 0)
+        // from a counter, the target is the player.
+        var target = damageEnemy - damageMine > 0 ? player : enemy;
+        var attacker = damageMine - damageEnemy > 0 ? player : enemy;
 
-        float f = 0;
-        f = Mathf.Abs(damageEnemy - damageMine);
-        GameObject xx = Instantiate(blood, w.transform);
-        xx.transform.position = w.bodyPointer.position;
+        float damage = Mathf.Abs(damageEnemy - damageMine);
+        Instantiate(blood, target.transform).transform.position = target.bodyPointer.position;
         GetComponent<AudioSource>().PlayOneShot(bloodAudioClips[UnityEngine.Random.Range(0, bloodAudioClips.Length)]);
-        w.injure = true;
+        target.injure = true;
         // When the two fighters face each other, animation -2 plays. When they face the same way,
         // meaning the hit comes from behind, -3 plays instead.
-        if ((z.tran.localScale.x > 0 && w.tran.localScale.x < 0) || (z.tran.localScale.x < 0 && w.tran.localScale.x > 0))
+        if ((attacker.tran.localScale.x > 0 && target.tran.localScale.x < 0) || (attacker.tran.localScale.x < 0 && target.tran.localScale.x > 0))
         {
-            w.anim.SetInteger("do", -2);
+            target.anim.SetInteger("do", -2);
         }
         else
         {
-            w.anim.SetInteger("do", -3);
+            target.anim.SetInteger("do", -3);
 
         }
-        DOTween.Kill(w.tweenId + "Move");
+        DOTween.Kill(target.tweenId + "Move");
         // Knockback distance equals the damage taken, pushing along the attacker's facing. If the
         // knockback would go past the boundary, MoveTO deals extra damage.
-        w.transform.DOMoveX(MoveTO(w, z.tran.localScale.x > 0 ? f : -f, TypeData.ActionType.atk), (time - 0.17f)).SetId(w.tweenId + "Move");
-        w.HP -= f;
-        w.hpChange -= f;
+        target.transform.DOMoveX(MoveTO(target, attacker.tran.localScale.x > 0 ? damage : -damage, TypeData.ActionType.atk), (time - 0.17f)).SetId(target.tweenId + "Move");
+        target.HP -= damage;
+        target.hpChange -= damage;
         // Damage taken also raises stamina by the same amount. Reaching MPMAX knocks the fighter
         // down.
-        w.stable += f;
+        target.stable += damage;
     }
 
     /// <summary>
