@@ -23,7 +23,6 @@ public class ActionDef : Action
         ActionData t = base.Do(who, otherwho, action);
         // Throws if action is not an ActionDef.
         ActionDef tt = (ActionDef)action;
-        var objectTran = who.transform;
         int AnimId = 0;
         switch (defType)
         {

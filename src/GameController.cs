@@ -387,8 +387,8 @@ public class GameController : MonoBehaviour
                         ATK(0, da.damage);
                     }
                 }
-                else if (dataMine.actionType == TypeData.ActionType.atk && dataEnemy.actionType == TypeData.ActionType.atk && (damageEnemy) > 0 &&
-                    (damageMine) > 0 && (damageEnemy) == (damageMine))
+                else if (dataMine.actionType == TypeData.ActionType.atk && dataEnemy.actionType == TypeData.ActionType.atk && damageEnemy > 0 &&
+                    damageMine > 0 && damageEnemy == damageMine)
                 {
                     Common();
                 }
@@ -532,7 +532,7 @@ public class RoloObject : MonoBehaviour
             // The front bar updates at once, while the back bar eases toward it over one second,
             // showing the recent loss.
             hp = value;
-            hpBar.fillAmount = (float)hp / (float)HPMAX;
+            hpBar.fillAmount = hp / HPMAX;
 
             DOTween.To(() => hpBackBar.fillAmount, x => hpBackBar.fillAmount = x, hpBar.fillAmount, 1).SetEase(Ease.InQuad);
             // On death, stamina is also maxed out, so the fallen fighter drops and can only draw
@@ -560,7 +560,7 @@ public class RoloObject : MonoBehaviour
             {
                 StartCoroutine(StateDown());
             }
-            mpBar.fillAmount = (float)sta / (float)MPMAX;
+            mpBar.fillAmount = sta / MPMAX;
         }
     }
 
@@ -949,8 +949,6 @@ public class Action
 
     public virtual ActionData Do(RoloObject who, RoloObject otherwho, Action action)
     {
-        var po = who.transform;
-
         // Actions aimed at the enemy first turn the fighter to face the opponent. The 0.25 dead
         // zone keeps it from flipping when the two are almost level.
         if (directType == TypeData.DirectType.enemy)
@@ -997,7 +995,6 @@ public class ActionAtk : Action
     {
         var d = base.Do(who, otherwho, action);
 
-        var tran = who.transform;
         ActionAtk dt = (ActionAtk)action;
 
         ActionDataATK ar = new ActionDataATK(dt.damage, 0);
