@@ -1,9 +1,5 @@
 public class FunData
 {
-    public FunData()
-    {
-    }
-
     public delegate void Fun();
 
     /// <summary>

@@ -1,9 +1,5 @@
 public class TypeData
 {
-    public TypeData()
-    {
-    }
-
     public enum DirectType
     {
         front,
